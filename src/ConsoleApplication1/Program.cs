@@ -8,7 +8,7 @@ namespace ConsoleApplication1
         {
         
         // The four ID words are widened to uint, matching the native signature; the returned int
-        // is compared against connResults values, not against the status codes.
+        // is compared against connResults values, as is the status read further on.
         int result = ConnectToIntelADP(0x11111111, 0x11111111, 0x11111111, 0x11111111);
 
         // Check the overall connection result:
@@ -29,7 +29,7 @@ namespace ConsoleApplication1
 
             // Check the result of our last query about connection status
             Console.WriteLine("\n\nCurrent authorization status is: " + 
-                ((result == 1) ? "Authorized" : GetErrorMessage(result)));
+                ((result == (int)connResults.BKNO_AUTHORIZED) ? "Authorized" : GetErrorMessage(result)));
 
             //let's sleep in order to see the connection is kept alive
             System.Threading.Thread.Sleep(5000);
