@@ -24,8 +24,7 @@ namespace bravoTix
                         // Each five-second pause spaces the calls out so every step's output can
                         // be read; the whole successful run takes about 30 seconds.
                         System.Threading.Thread.Sleep(5000);
-                        Int32 authResult;
-                        authResult = quabeTixDllReader.GetIntelADPStatus();
+                        Int32 authResult = quabeTixDllReader.GetIntelADPStatus();
                         Console.WriteLine("\n\nCurrent authorization status is: " + (authResult == (int)quabeTixDllReader.connResults.BKNO_AUTHORIZED ? "Authorized" : quabeTixDllReader.GetErrorMessage(authResult)));
                         System.Threading.Thread.Sleep(5000);
                         Int32 evtResult = quabeTixDllReader.BeginIntelEvent();
