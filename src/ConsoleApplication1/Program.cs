@@ -122,7 +122,7 @@ namespace ConsoleApplication1
 
                 case (int)connResults.BKNO_NOT_AVAILABLE: errorMessage = "No Client Available"; break;
 
-                case (int)connResults.BKNO_NOT_AUTHORIZED: errorMessage = ("The Application is not Authorized in the AppStore"); break;
+                case (int)connResults.BKNO_NOT_AUTHORIZED: errorMessage = "The Application is not Authorized in the AppStore"; break;
 
                 case (int)connResults.BKNO_AUTHORIZATION_EXPIRED: errorMessage = "The Application is no longer Authorized in the AppStore"; break;
 
